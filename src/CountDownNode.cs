@@ -39,6 +39,10 @@ public class CountDownNode : MissionNode{
         Invoke("HideTween",4.5f);
         Invoke("SetCarStart",4.5f);
     }
+    void HideTween()
+    {
+        UITween.HideTween("StartTime");
+    }
     /// <summary>
     /// Gives the player control and sets the game running; the tutorial starts only in the first
     /// treasure hunt.
