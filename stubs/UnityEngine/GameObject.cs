@@ -43,8 +43,10 @@ namespace UnityEngine
             SetActive(state);
         }
 
+        /// <summary>A Transform is not added twice: the object's own is returned.</summary>
         public T AddComponent<T>() where T : Component
         {
+            if (transform is T own) return own;
             T c = (T)Activator.CreateInstance(typeof(T));
             c.gameObject = this;
             EngineHost.FillSerialized(c);
