@@ -73,15 +73,15 @@ public class ParkingLevel
     public static MiniMap MiniMapPanel(Transform parent)
     {
         MiniMap miniMap = Add<Image>("MiniMap", parent).gameObject.AddComponent<MiniMap>();
-        miniMap.center = (RectTransform)new GameObject("Center").transform;
-        miniMap.center.SetParent(miniMap.transform);
-        miniMap.map = (RectTransform)new GameObject("Map").transform;
-        miniMap.map.SetParent(miniMap.center);
-        miniMap.limits = new Transform[] { Add<Transform>("Top", miniMap.transform), Add<Transform>("Bottom", miniMap.transform), Add<Transform>("Left", miniMap.transform), Add<Transform>("Right", miniMap.transform) };
-        miniMap.limits[0].position = new Vector3(0, 100, 0);
-        miniMap.limits[1].position = new Vector3(0, -100, 0);
-        miniMap.limits[2].position = new Vector3(-100, 0, 0);
-        miniMap.limits[3].position = new Vector3(100, 0, 0);
+        miniMap.center = Add<RectTransform>("Center", miniMap.transform);
+        miniMap.map = Add<RectTransform>("Map", miniMap.center);
+        Vector3[] sides = { new Vector3(0, 100, 0), new Vector3(0, -100, 0), new Vector3(-100, 0, 0), new Vector3(100, 0, 0) };
+        miniMap.limits = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            miniMap.limits[i] = Add<Transform>("Limit" + i, miniMap.transform);
+            miniMap.limits[i].position = sides[i];
+        }
         miniMap.drager = miniMap.gameObject.AddComponent<ScrollRect>();
         miniMap.closeButton = Add<Button>("Close", miniMap.transform);
         miniMap.useRange = true;
