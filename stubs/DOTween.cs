@@ -83,7 +83,7 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Tween To<T>(UnityEngine.Object target, float duration, Func<T> get, Func<T, float, T> at)
+        static Tween To<T>(UnityEngine.Object target, float duration, Func<T> get, Action<T, float> at)
         {
             T from = default(T);
             return DOTweenComponent.Add(new Tween { target = target, duration = duration, begin = () => from = get(), apply = t => at(from, t) });
@@ -95,26 +95,20 @@ namespace DG.Tweening
 
         public static Tween DOFade(this Graphic target, float endValue, float duration)
         {
-            return To(target, duration, () => target.color, (c, t) => { target.color = new Color(c.r, c.g, c.b, Lerp(c.a, endValue, t)); return c; });
+            return To(target, duration, () => target.color, (c, t) => target.color = new Color(c.r, c.g, c.b, Lerp(c.a, endValue, t)));
         }
 
         public static Tween DOColor(this SpriteRenderer target, Color endValue, float duration)
         {
             return To(target, duration, () => target.color, (c, t) =>
-            {
-                target.color = new Color(Lerp(c.r, endValue.r, t), Lerp(c.g, endValue.g, t), Lerp(c.b, endValue.b, t), Lerp(c.a, endValue.a, t));
-                return c;
-            });
+                target.color = new Color(Lerp(c.r, endValue.r, t), Lerp(c.g, endValue.g, t), Lerp(c.b, endValue.b, t), Lerp(c.a, endValue.a, t)));
         }
 
         /// <summary>Turns each world euler angle the shorter way round.</summary>
         public static Tween DORotate(this Transform target, Vector3 endValue, float duration)
         {
             return To(target, duration, () => target.eulerAngles, (e, t) =>
-            {
-                target.eulerAngles = e + new Vector3(Turn(e.x, endValue.x), Turn(e.y, endValue.y), Turn(e.z, endValue.z)) * t;
-                return e;
-            });
+                target.eulerAngles = e + new Vector3(Turn(e.x, endValue.x), Turn(e.y, endValue.y), Turn(e.z, endValue.z)) * t);
         }
 
         public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
