@@ -101,9 +101,13 @@ public class MiniMap : MonoBehaviour,IPointerDownHandler
         GetRectTransform.DOKill();
         oldAngleFollowPlayer = isAngleFollowPlayer;
         
-        // Saved on every open so closing returns the panel to wherever it was before.
-        oldPos = GetRectTransform.anchoredPosition;
-        oldSize = GetRectTransform.sizeDelta;
+        // Saved on every open so closing returns the panel to wherever it was before; an open
+        // during the close tween keeps the place saved before it.
+        if (!inTweening)
+        {
+            oldPos = GetRectTransform.anchoredPosition;
+            oldSize = GetRectTransform.sizeDelta;
+        }
         isOpen = true;
         isAngleFollowPlayer = false;
         // followPlayer stays on until OpenOver, so during the 0.5 s tween Update keeps moving the
@@ -140,6 +144,7 @@ public class MiniMap : MonoBehaviour,IPointerDownHandler
         isAngleFollowPlayer = oldAngleFollowPlayer;
         drager.enabled = false;
         isOpen = false;
+        inTweening = true;
         GetRectTransform.DOSizeDelta(oldSize,0.5f);
         GetRectTransform.DOAnchorPos(oldPos, 0.5f).OnComplete(CloseBigMapOver);
         // Recentred at once; followPlayer below puts the player back at the centre on the next
@@ -168,7 +173,7 @@ public class MiniMap : MonoBehaviour,IPointerDownHandler
     }
     public void CloseBigMapOver()
     {
-        
+        inTweening = false;
     }
 
     /// <summary>
@@ -262,7 +267,7 @@ public class MiniMap : MonoBehaviour,IPointerDownHandler
         {
             // AddPoint rejects duplicates, so at most one entry matches.
             if (points[i] == miniPoint) {
-                Destroy(points[i].inMiniMapUI);
+                Destroy(points[i].inMiniMapUI.gameObject);
                 points.RemoveAt(i);
             }
         }
@@ -346,7 +351,7 @@ public class MiniMap : MonoBehaviour,IPointerDownHandler
 }
 
 /// <summary>
-/// Static map image, created on Start and OnEnable when a MiniMap exists.
+/// Static map image, created on OnEnable when a MiniMap exists, or on Start if OnEnable found none.
 /// </summary>
 public class MiniMapKuai : MonoBehaviour
 {
@@ -356,7 +361,7 @@ public class MiniMapKuai : MonoBehaviour
     public Color uiColor = Color.white;
     void Start()
     {
-        if (MiniMap.single != null)
+        if (MiniMap.single != null && inMiniMapUI == null)
         {
             MiniMap.single.AddMapKuai(this);
         }
@@ -411,7 +416,7 @@ public class MiniMapPoint : MonoBehaviour
     {
         if (MiniMap.single != null && isAutoShow)
         {
-            MiniMap.single.AddPoint(this);
+            ShowUI();
         }
     }
 
@@ -438,8 +443,6 @@ public class MiniMapPoint : MonoBehaviour
     }
     void OnDisable()
     {
-        // Only points added through ShowUI remove themselves; Start adds without setting
-        // isActivate.
         if (MiniMap.single != null && isActivate)
         {
             HideUI();

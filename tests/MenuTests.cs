@@ -36,6 +36,9 @@ public class MenuTests : SceneTest
         Assert.Equal(new Vector2(-30, -40), map.map.anchoredPosition);
         Assert.Equal(90, map.center.localEulerAngles.z, 1);
         Assert.Same(map.map, block.inMiniMapUI.transform.parent);
+        block.gameObject.SetActive(false);
+        Frames(0.1f);
+        Assert.Single(map.map.GetComponentsInChildren<Image>());
         map.OnPointerDown(new PointerEventData());
         Frames(0.6f);
         Assert.Equal(new Vector2(600, 350), ((RectTransform)map.transform).sizeDelta);
@@ -56,13 +59,16 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void MiniMapClampsMarkersToItsCircleWhenClosedAndToItsLimitsWhenOpenAndAddsAPointOnce()
+    public void MiniMapClampsMarkersToItsCircleWhenClosedAndToItsLimitsWhenOpenAddsAPointOnceAndDropsADestroyedOne()
     {
+        MiniMapPoint late = Point("Late", Vector3.zero);
         MiniMap map = Panel();
         MiniMapPoint far = Point("Far", new Vector3(300, 0, 400));
         Frames(0.1f);
+        Object.Destroy(late.gameObject);
         map.AddPoint(far);
-        Assert.Single(map.points);
+        Frames(0.1f);
+        Assert.Equal(new[] { far }, map.points);
         Assert.Equal(100, Vector3.Distance(far.inMiniMapUI.transform.position, map.center.position), 1);
         map.OpenBigMap();
         Frames(0.6f);
