@@ -10,7 +10,7 @@ public class Dontde : MonoBehaviour {
 	}
 
 	[ContextMenu("fgfgd")]
-	void sas(){
+	void DestroyTrees(){
 		// Editor-only helper; it removes every object named "Tree" in the scene at once.
 		while(GameObject.Find("Tree")!=null)
 			DestroyImmediate(GameObject.Find("Tree"));

@@ -82,7 +82,7 @@ public class ControlTests : SceneTest
         Add<Transform>("Tree");
         Add<Transform>("Tree", other);
         Frames(0.1f);
-        kept.gameObject.SendMessage("sas");
+        kept.gameObject.SendMessage("DestroyTrees");
         Assert.Null(GameObject.Find("Tree"));
         SceneManager.LoadScene("Garage");
         Frames(0.1f);
