@@ -337,16 +337,16 @@ public class MiniMap : MonoBehaviour,IPointerDownHandler
 
     public GameObject coupEffect;
 
-    public void PlayRippleEffect(MiniMapPoint map) {
+    public void PlayRippleEffect(MiniMapPoint point) {
         
         // The coupEffect prefab needs a MapRipple with rect assigned.
-        var a = Instantiate(coupEffect);
+        var effect = Instantiate(coupEffect);
         // transform.parent keeps the world position, so the anchored position is reset below to
         // sit on the marker.
-        a.transform.parent = map.inMiniMapUI.transform;
-        var b = a.GetComponent<MapRipple>();
-        b.rect.anchoredPosition = Vector3.zero;
-        b.Play(map.EffectSize, map.EffectColor);
+        effect.transform.parent = point.inMiniMapUI.transform;
+        var ripple = effect.GetComponent<MapRipple>();
+        ripple.rect.anchoredPosition = Vector3.zero;
+        ripple.Play(point.EffectSize, point.EffectColor);
     }
 }
 
