@@ -23,7 +23,7 @@ public class Shop : MonoBehaviour {
 	[ContextMenu("GetCashButtons")]
 	public void GetCashButtons(){
 		cashButtons.Clear();
-		cashButtons.AddRange(gameObject.GetComponentsInChildren<BuyCashButton>() as BuyCashButton[]);
+		cashButtons.AddRange(gameObject.GetComponentsInChildren<BuyCashButton>());
 		cashButtons.Sort(delegate(BuyCashButton a, BuyCashButton b) {
 			return a.transform.GetSiblingIndex() - b.transform.GetSiblingIndex();});
 	}
