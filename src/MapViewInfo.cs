@@ -18,7 +18,7 @@ public class MapViewInfo : MonoBehaviour {
         if (lockmap)
         {
             lockImage.enabled = true;
-            view.color = new Color(0.5f,0.5f,0.5f,1);
+            view.color = Color.gray;
         }
         else
         {
